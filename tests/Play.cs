@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+/// <summary>Runs the built start in a folder of its own with a command script on standard input,
+/// and gives back what it printed and the prefs it kept.</summary>
+public class Run
+{
+    public string Output;
+    public Dictionary<string, int> Prefs = new Dictionary<string, int>();
+
+    public Run(string script, string prefs = null)
+    {
+        string dir = Directory.CreateTempSubdirectory("play").FullName;
+        string file = Path.Combine(dir, "PlayerPrefs.txt");
+        if (prefs != null) File.WriteAllText(file, prefs.Replace(' ', '\n'));
+        var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Play.dll") + "\"")
+        {
+            WorkingDirectory = dir,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        using (Process process = Process.Start(start))
+        {
+            process.StandardInput.Write(script);
+            process.StandardInput.Close();
+            Output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+        }
+        if (File.Exists(file))
+        {
+            Prefs = File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+        }
+        Directory.Delete(dir, true);
+    }
+
+    public string[] Lines => Output.Split('\n').Select(l => l.Trim()).ToArray();
+
+    public int Pref(string key) { return Prefs.TryGetValue(key, out int v) ? v : 0; }
+
+    /// <summary>The printed lines that follow the last line that starts with marker.</summary>
+    public string[] After(string marker)
+    {
+        return Lines.Skip(Array.FindLastIndex(Lines, l => l.StartsWith(marker)) + 1).ToArray();
+    }
+
+    public int Count(string line) { return Lines.Count(l => l == line); }
+}
