@@ -62,6 +62,8 @@ public class Congratulate : MonoBehaviour {
 			}
 		} 
 		if (isHitWall) {
+			// Restarts the 2 s count, which a success left at 3.
+			timerHitWall = 0f;
 			hitWall.SetActive (true);
 			isHitWall = false;
 		} 
