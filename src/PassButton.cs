@@ -168,12 +168,13 @@ public class PassButton : MonoBehaviour {
 				break;
 		
 			default:
-				// Beyond the table the goal rises 50 per stage, with an extra bonus on every third
-				// stage. Example: Stage 9 gives 280 + 2*50 + 50*0 = 380.
-				if ((PlayerPrefs.GetInt ("Stage") + 1 - 8) % 3 == 0) {
-					sc = 280 + (PlayerPrefs.GetInt ("Stage") - 7) * 50 + 50 * (((PlayerPrefs.GetInt ("Stage") + 1 - 8) % 8) / 3);
+				// Beyond the table the goal is the next stage's (Stage + 1) target: it rises 50 per
+				// stage, with an extra bonus on every third stage. Example: Stage 9 gives stage 11's
+				// 280 + 3*50 + 50*1 = 480.
+				if ((PlayerPrefs.GetInt ("Stage") + 2 - 8) % 3 == 0) {
+					sc = 280 + (PlayerPrefs.GetInt ("Stage") - 6) * 50 + 50 * (((PlayerPrefs.GetInt ("Stage") + 2 - 8) % 8) / 3);
 				} else {
-					sc = 280 + (PlayerPrefs.GetInt ("Stage") - 7) * 50;
+					sc = 280 + (PlayerPrefs.GetInt ("Stage") - 6) * 50;
 					
 				}
 
