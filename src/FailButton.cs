@@ -54,11 +54,11 @@ public class FailButton : MonoBehaviour
 
 		SetValue ();
 
+		// Reports the stage that was lost, before Stage is cleared.
+		SystemPorting.loseStage(PlayerPrefs.GetInt("Stage")+1);
+
 		PlayerPrefs.SetInt("Stage",0);
 		PlayerPrefs.SetInt("Score",0);
-		
-		// Stage was just set to 0, so this always passes 1.
-		SystemPorting.loseStage(PlayerPrefs.GetInt("Stage")+1);
 	}
 	void SetValue()
 	{
