@@ -168,6 +168,7 @@ public static class Program
         if (go.GetComponent<Canvas>() != null && go.GetComponent<Canvas>().sortingOrder != 0) text.Append(" order=" + go.GetComponent<Canvas>().sortingOrder);
         if (go.GetComponent<AudioSource>() != null) text.Append(" volume=" + Number(go.GetComponent<AudioSource>().volume));
         if (go.GetComponent<Toggle>() != null) text.Append(go.GetComponent<Toggle>().isOn ? " on" : " off");
+        if (go.GetComponent<Rigidbody>() != null && go.GetComponent<Rigidbody>().velocity != Vector3.zero) text.Append(" velocity=" + go.GetComponent<Rigidbody>().velocity);
         if (go.transform.localPosition != Vector3.zero) text.Append(" pos=" + go.transform.localPosition);
         if (go.transform.localScale != Vector3.one) text.Append(" scale=" + go.transform.localScale);
         if (go.transform.localEulerAngles != Vector3.zero) text.Append(" rot=" + go.transform.localEulerAngles);
