@@ -38,6 +38,20 @@ public class Run
 
     public string[] Lines => Output.Split('\n').Select(l => l.Trim()).ToArray();
 
+    /// <summary>Prefs of a player who has claimed today's reward, with the given ones
+    /// added.</summary>
+    public static string Today(string prefs = "")
+    {
+        return "Year=" + DateTime.Now.Year + " Day=" + DateTime.Now.DayOfYear + " Daily1=1 " + prefs;
+    }
+
+    /// <summary>From the menu to the game scene of the given mode on court 1, before the count
+    /// down ends.</summary>
+    public static string ToGame(string mode)
+    {
+        return "wait 1\nclick " + mode + "\nwait 0.5\nclick Court1\nwait 1\n";
+    }
+
     public int Pref(string key) { return Prefs.TryGetValue(key, out int v) ? v : 0; }
 
     /// <summary>The printed lines that follow the last line that starts with marker.</summary>
