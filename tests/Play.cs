@@ -60,5 +60,14 @@ public class Run
         return Lines.Skip(Array.FindLastIndex(Lines, l => l.StartsWith(marker)) + 1).ToArray();
     }
 
+    /// <summary>The digit sprites under a line that names the object (the last one, or the nth),
+    /// or null.</summary>
+    public string Digits(string name, int nth = -1)
+    {
+        int[] at = Enumerable.Range(0, Lines.Length).Where(i => Lines[i].Split(' ')[0] == name).ToArray();
+        if (at.Length == 0) return null;
+        return string.Join(" ", Lines.Skip(at[nth < 0 ? at.Length - 1 : nth] + 1).TakeWhile(l => l.StartsWith("Digit")).Select(l => l.Split(' ')[1].Substring(7)));
+    }
+
     public int Count(string line) { return Lines.Count(l => l == line); }
 }
