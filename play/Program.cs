@@ -92,19 +92,21 @@ public static class Program
         return go;
     }
 
-    /// <summary>A tap clear of the ball, then the EventSystem's part: the object's Button fires,
-    /// or its Toggle turns on.</summary>
+    /// <summary>A tap clear of the ball; in the release frame, the EventSystem's part: the
+    /// object's Button fires, or its Toggle turns on.</summary>
     static void Click(string name)
     {
         GameObject go = Find(name);
         if (go == null) return;
         Pointer(tapPoint, true, false);
-        Pointer(tapPoint, false, true);
+        Input.SetPointer(tapPoint, false, true);
         Button button = go.GetComponent<Button>();
         Toggle toggle = go.GetComponent<Toggle>();
-        if (button != null) button.Click();
-        else if (toggle != null && toggle.enabled && go.activeInHierarchy) toggle.isOn = true;
-        Engine.Frame();
+        Engine.Frame(() =>
+        {
+            if (button != null) button.Click();
+            else if (toggle != null && toggle.enabled && go.activeInHierarchy) toggle.isOn = true;
+        });
     }
 
     /// <summary>Presses on the ball where it is on screen, drags it by dx, dy pixels over the

@@ -57,7 +57,7 @@ public class GameTests
     [Fact]
     public void CountDownStepsThenStartsTheTimerTheBallAndThePauseButton()
     {
-        var run = new Run(Run.ToGame("TimeAttack") + "show CountDown\nwait 0.5\nshow CountDown\nclick Pause\nthrow 0 150 0.3\nwait 0.5\nshow CountDown\nwait 1.2\nshow CountDown\nshow Timer\nwait 1\nshow Timer\nthrow 0 150 0.3\nclick Pause\nshow PausePanel\n", Run.Today());
+        var run = new Run(Run.ToGame("TimeAttack") + "show CountDown\nwait 0.5\nshow CountDown\nclick Pause\nthrow 0 150 0.3\nwait 0.5\nshow CountDown\nwait 1.2\nshow CountDown\nshow Timer\nwait 1\nshow Timer\nthrow 0 150 0.3\nclick Pause\nwait 0.1\nshow PausePanel\n", Run.Today());
         string[] counts = run.Lines.Where(l => l.StartsWith("CountDown sprite=") || l == "unknown object: CountDown").Select(l => l.Split(' ')[1]).ToArray();
         Assert.Equal(new[] { "sprite=count3", "sprite=count2", "sprite=count1", "object:" }, counts);
         Assert.Equal("c1-6 c1-0", run.Digits("Timer", 0));

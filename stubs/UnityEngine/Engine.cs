@@ -210,8 +210,9 @@ namespace UnityEngine
         }
 
         /// <summary>Runs one frame: Start for the components that have not started, FixedUpdate,
-        /// Update, Invoke timers, coroutines, asynchronous loads, destroys and a scene load.</summary>
-        public static void Frame()
+        /// Update, then the input events (as the EventSystem's Update delivers them), Invoke timers,
+        /// coroutines, asynchronous loads, destroys and a scene load.</summary>
+        public static void Frame(Action events = null)
         {
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
@@ -225,6 +226,7 @@ namespace UnityEngine
             }
             if (Time.timeScale > 0) Each("FixedUpdate");
             Each("Update");
+            events?.Invoke();
             foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList())
             {
                 if (mb.destroyed) continue;
