@@ -19,7 +19,15 @@ public static class Program
         {
             int hash = line.IndexOf('#');
             string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length > 0) Run(words);
+            if (words.Length == 0) continue;
+            try
+            {
+                Run(words);
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine("unknown command: " + string.Join(" ", words));
+            }
         }
     }
 

@@ -205,8 +205,16 @@ namespace UnityEngine
             }
             if (m == null) return;
             ParameterInfo[] ps = m.GetParameters();
-            if (ps.Length == 0) m.Invoke(mb, null);
-            else if (arg == null || ps[0].ParameterType.IsInstanceOfType(arg)) m.Invoke(mb, new[] { arg });
+            try
+            {
+                if (ps.Length == 0) m.Invoke(mb, null);
+                else if (arg == null || ps[0].ParameterType.IsInstanceOfType(arg)) m.Invoke(mb, new[] { arg });
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Console.WriteLine("exception: " + mb.GetType().Name + "." + name + ": " + e.InnerException.Message);
+            }
         }
 
         /// <summary>Runs one frame: Start for the components that have not started, FixedUpdate,
