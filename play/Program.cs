@@ -151,8 +151,10 @@ public static class Program
         {
             a.SendMessage("OnCollisionEnter", new Collision(colB));
             b.SendMessage("OnCollisionEnter", new Collision(colA));
-            if (b.CompareTag("BottomWall") && a.GetComponent<Rigidbody>() != null) a.GetComponent<Rigidbody>().Rest();
-            if (a.CompareTag("BottomWall") && b.GetComponent<Rigidbody>() != null) b.GetComponent<Rigidbody>().Rest();
+            Rigidbody bodyA = a.GetComponent<Rigidbody>();
+            Rigidbody bodyB = b.GetComponent<Rigidbody>();
+            if (b.CompareTag("BottomWall") && bodyA != null) bodyA.Rest();
+            if (a.CompareTag("BottomWall") && bodyB != null) bodyB.Rest();
         }
         else
         {
@@ -175,10 +177,14 @@ public static class Program
         if (color.HasValue && color.Value.a != 1) text.Append(" alpha=" + Number(color.Value.a));
         if (renderer != null && renderer.material != null) text.Append(" material=" + renderer.material.name);
         if (renderer != null && renderer.sortingOrder != 0) text.Append(" order=" + renderer.sortingOrder);
-        if (go.GetComponent<Canvas>() != null && go.GetComponent<Canvas>().sortingOrder != 0) text.Append(" order=" + go.GetComponent<Canvas>().sortingOrder);
-        if (go.GetComponent<AudioSource>() != null) text.Append(" volume=" + Number(go.GetComponent<AudioSource>().volume));
-        if (go.GetComponent<Toggle>() != null) text.Append(go.GetComponent<Toggle>().isOn ? " on" : " off");
-        if (go.GetComponent<Rigidbody>() != null && go.GetComponent<Rigidbody>().velocity != Vector3.zero) text.Append(" velocity=" + go.GetComponent<Rigidbody>().velocity);
+        Canvas canvas = go.GetComponent<Canvas>();
+        AudioSource audio = go.GetComponent<AudioSource>();
+        Toggle toggle = go.GetComponent<Toggle>();
+        Rigidbody body = go.GetComponent<Rigidbody>();
+        if (canvas != null && canvas.sortingOrder != 0) text.Append(" order=" + canvas.sortingOrder);
+        if (audio != null) text.Append(" volume=" + Number(audio.volume));
+        if (toggle != null) text.Append(toggle.isOn ? " on" : " off");
+        if (body != null && body.velocity != Vector3.zero) text.Append(" velocity=" + body.velocity);
         if (go.transform.localPosition != Vector3.zero) text.Append(" pos=" + go.transform.localPosition);
         if (go.transform.localScale != Vector3.one) text.Append(" scale=" + go.transform.localScale);
         if (go.transform.localEulerAngles != Vector3.zero) text.Append(" rot=" + go.transform.localEulerAngles);
