@@ -269,7 +269,7 @@ namespace UnityEngine
             {
                 var item = destroys[i];
                 float left = item.Value - Time.deltaTime;
-                if (left <= 0 || item.Value <= 0)
+                if (left <= 0)
                 {
                     destroys.RemoveAt(i);
                     Kill(item.Key);
