@@ -20,7 +20,7 @@ public class Ball : MonoBehaviour
     void Start()
     {
         renderer = GetComponent<Renderer>();
-        material = GetComponent<Material>();
+        material = renderer.material;
         // BallModel starts at 1, so 1 selects the first material.
         renderer.material = materialPre[PublicData.BallModel-1];
         if (PublicData.SceneModel <= 3)

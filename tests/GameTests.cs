@@ -17,7 +17,7 @@ public class GameTests
     [Fact]
     public void TheGameIsBuiltForTheChosenCourtAndBall()
     {
-        string select = "wait 1\nclick TimeAttack\nwait 0.5\nclick Ball\nclick Ball3\nclick Scene\nswipe left\nswipe left\nswipe left\nswipe left\nclick Court5\nwait 1\nshow\n";
+        string select = "wait 1\nclick TimeAttack\nwait 0.5\nclick Ball\nclick Ball3\nclick Scene\nswipe left\nswipe left\nswipe left\nswipe left\nclick Court5\nwait 1\nshow\nenter Ball PointTrigger\nwait 0.7\nshow MainCamera\n";
         var run = new Run(select, Run.Today("Scene5=1 BallKind3=1"));
         string[] game = run.After("scene: 3");
         Assert.Contains("MainCamera pos=(0, -0.419, -2.185)", game);
@@ -29,6 +29,7 @@ public class GameTests
         Assert.Contains("Timer pos=(0.105, -1.25, -1.01)", game);
         Assert.Contains("Court5 material=court5", game);
         Assert.Contains("Digit0 sprite=c5-6", game);
+        Assert.Equal("MainCamera pos=(0, -0.419, -2.185)", run.Lines.Last(l => l.StartsWith("MainCamera")));
     }
 
     [Theory]

@@ -110,6 +110,10 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            if (!typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsInterface)
+            {
+                throw new ArgumentException("GetComponent needs a Component or an interface, not " + typeof(T).Name);
+            }
             foreach (Component c in components)
             {
                 if (c is T t) return t;
