@@ -137,17 +137,16 @@ public class DailyLogIn : MonoBehaviour
         if (PlayerPrefs.GetInt("Day") < DateTime.Now.DayOfYear)
         {
             // Playing on the day right after the stored day extends the streak; for example, a
-            // stored day of 120 with today at 121 increments "Daily".
-            if (PlayerPrefs.GetInt("Day") == DateTime.Now.DayOfYear - 1)
+            // stored day of 120 with today at 121 increments "Daily". After slot 7 it wraps below.
+            if (PlayerPrefs.GetInt("Day") == DateTime.Now.DayOfYear - 1 && PlayerPrefs.GetInt("Daily") < 6)
             {
                 PlayerPrefs.SetInt("Day", DateTime.Now.DayOfYear);
-                // Nothing here caps "Daily". At 7 or above, ShowDailyPanle's switch has no
-                // matching case and the panel never opens.
                 PlayerPrefs.SetInt("Daily", PlayerPrefs.GetInt("Daily") + 1);
             }
             else
             {
-                // Any longer gap restarts the streak at slot 1 and clears all claimed flags.
+                // Any longer gap, or a day after slot 7, restarts the streak at slot 1 and clears
+                // all claimed flags.
                 PlayerPrefs.SetInt("Day", DateTime.Now.DayOfYear);
                 PlayerPrefs.SetInt("Daily", 0);
                 PlayerPrefs.SetInt("Daily1", 0);

@@ -30,8 +30,9 @@ public class SelectTests
 
     [Theory]
     [InlineData(2, "Daily=3 Daily1=1 Daily2=1 Daily3=1 Daily4=1", "Day1")]
+    [InlineData(1, "Daily=6 Daily1=1 Daily2=1 Daily3=1 Daily4=1 Daily5=1 Daily6=1 Daily7=1", "Day1")]
     [InlineData(0, "Daily=3 Daily1=1 Daily2=1 Daily3=1 Daily4=1", null)]
-    public void AGapRestartsTheStreakAndAClaimedDayKeepsThePanelShut(int daysAgo, string daily, string pulsing)
+    public void AGapOrAFullWeekRestartsTheStreakAndAClaimedDayKeepsThePanelShut(int daysAgo, string daily, string pulsing)
     {
         string prefs = "Year=" + DateTime.Now.Year + " Day=" + (DateTime.Now.DayOfYear - daysAgo) + " " + daily;
         var run = new Run(ToSelect + "show DailyPanel\n", prefs);
