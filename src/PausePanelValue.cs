@@ -31,8 +31,8 @@ public class PausePanelValue : MonoBehaviour {
 	{
 
 
-		// Below 100 the score uses only the first two images and hides the third. Multiplier,
-		// combo and timer are assumed to stay within 0 to 99.
+		// Below 100 the score uses only the first two images and hides the third, which shows
+		// again from 100. Multiplier, combo and timer are assumed to stay within 0 to 99.
 		if (scoreGo.scoreValue < 100) {
 			score [0].sprite = sprite [scoreGo.scoreValue / 10];
 			score [1].sprite = sprite [scoreGo.scoreValue % 10];
@@ -40,6 +40,7 @@ public class PausePanelValue : MonoBehaviour {
 		} 
 		else 
 		{
+			score [2].gameObject.SetActive (true);
 			score [0].sprite = sprite [scoreGo.scoreValue / 100];
 			score [1].sprite = sprite [scoreGo.scoreValue % 100 / 10];
 			score [2].sprite = sprite [scoreGo.scoreValue % 10];

@@ -46,10 +46,13 @@ public class ShootingTests
     public void TheScoreShowsItsThirdDigitFromAHundredAndStopsAt999()
     {
         string fast = "throw 0 150 0.05\nenter Ball PointTrigger\nhit Ball BottomWall\n";
-        var run = new Run(Play("SuddenDeath") + string.Concat(Enumerable.Repeat(fast, 25)) + "show Score\n" + string.Concat(Enumerable.Repeat(fast, 180)) + "show Score\n", Run.Today());
+        string script = Play("SuddenDeath") + "click Pause\nclick GoOn\nwait 0.5\n" + string.Concat(Enumerable.Repeat(fast, 25)) + "show Score\n" + string.Concat(Enumerable.Repeat(fast, 180))
+            + "show Score\nclick Pause\nshow PauseBox\n";
+        var run = new Run(script, Run.Today());
         Assert.Equal(new[] { "Score", "Digit0 sprite=c1-1 pos=(-0.066, 1.18, 1.01)", "Digit1 sprite=c1-1 pos=(-0.006, 1.18, 1.01)", "Digit2 sprite=c1-6 pos=(0.054, 1.18, 1.01)" },
             run.Lines.SkipWhile(l => l != "Score").Take(4));
         Assert.Equal("c1-9 c1-9 c1-9", run.Digits("Score"));
+        Assert.Equal(new[] { "Score0 sprite=9", "Score1 sprite=9", "Score2 sprite=9" }, run.After("PauseBox").Take(3));
     }
 
     [Fact]
