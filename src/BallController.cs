@@ -81,8 +81,10 @@ public class BallController : MonoBehaviour
     {
         if(chooseBall != null)
         {
-            // A throw is forced once the ball is dragged above y = -0.5 or held longer than 1 s.
-            if (Input.GetMouseButtonUp(0) || chooseBall.transform.position.y > -0.5f || shooterTimer > 1.0f)
+            // A throw follows the release, seen at the first physics step after it even when its
+            // frame had none, and is forced once the ball is dragged above y = -0.5 or held
+            // longer than 1 s.
+            if (!Input.GetMouseButton(0) || chooseBall.transform.position.y > -0.5f || shooterTimer > 1.0f)
             {
                 SoundManager.go.PlaySound(10);
                 Congratulate.shotCount++;

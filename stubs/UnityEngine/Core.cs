@@ -142,12 +142,13 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
-        static bool buttonDown, buttonUp;
+        static bool buttonDown, buttonUp, buttonHeld;
 
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && buttonDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && buttonUp; }
+        public static bool GetMouseButton(int button) { return button == 0 && buttonHeld; }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
 
@@ -157,6 +158,7 @@ namespace UnityEngine
             mousePosition = position;
             buttonDown = down;
             buttonUp = up;
+            buttonHeld = (buttonHeld || down) && !up;
         }
 
         /// <summary>Host side: a key held for the next frame.</summary>
