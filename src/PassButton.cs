@@ -248,7 +248,7 @@ public class PassButton : MonoBehaviour {
 		SoundManager.go.PlaySound (0);
 		Time.timeScale = 1;
 
-		Application.LoadLevel (1);
+		Application.LoadLevel (0);
 
         
     }

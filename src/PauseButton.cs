@@ -49,7 +49,7 @@ public class PauseButton : MonoBehaviour {
 
 
 		Time.timeScale = 1;
-		Application.LoadLevel (1);
+		Application.LoadLevel (0);
 
 	}
 

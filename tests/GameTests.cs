@@ -103,7 +103,7 @@ public class GameTests
         Assert.Equal(1, run.Pref("Music"));
         Assert.Equal("c1-5 c1-8", run.Digits("Timer", 1));
         Assert.Equal("c1-5 c1-8", run.Digits("Timer", 2));
-        Assert.Equal(new[] { "scene: 3", "scene: 1" }, run.Lines.Where(l => l.StartsWith("scene")).Skip(4));
+        Assert.Equal(new[] { "scene: 3", "scene: 0" }, run.Lines.Where(l => l.StartsWith("scene")).Skip(4));
     }
 
     [Fact]

@@ -109,14 +109,15 @@ public class ResultsTests
     }
 
     [Theory]
-    [InlineData("TimeAttack", 62, "Menu", 1)]
+    [InlineData("TimeAttack", 62, "Menu", 0)]
     [InlineData("TimeAttack", 62, "ReStart", 3)]
     [InlineData("Chanllenge", 47, "Select", 1)]
     [InlineData("Chanllenge", 47, "Restart", 3)]
     public void ThePanelsButtonsLeaveWithTimeRunning(string mode, int seconds, string button, int scene)
     {
-        var run = new Run(Play(mode) + "wait " + seconds + "\nclick " + button + "\nwait 1.1\nshow Court2\n", Run.Today());
+        var run = new Run(Play(mode) + "wait " + seconds + "\nclick " + button + "\nwait 1.1\nshow Court2\nshow Logo\n", Run.Today());
         Assert.Equal("scene: " + scene, run.Lines.Last(l => l.StartsWith("scene")));
-        Assert.Contains(scene == 3 ? "sound: tick" : "Court2 pos=(500, 0, 0) scale=(0.9, 0.9, 0.9)", run.After("scene: " + scene));
+        string shown = scene == 3 ? "sound: tick" : scene == 1 ? "Court2 pos=(500, 0, 0) scale=(0.9, 0.9, 0.9)" : "Logo pos=(0, 4.226, 0)";
+        Assert.Contains(shown, run.After("scene: " + scene));
     }
 }

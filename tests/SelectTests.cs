@@ -95,7 +95,7 @@ public class SelectTests
     [Fact]
     public void BallsAreBoughtSelectedUsedInTheGameAndMarkedOnReturn()
     {
-        var run = new Run(ToSelect + "click Ball\nshow Scene\nclick Ball2\nwait 0.1\nshow UnlockTip\nclick Ball2\nshow BallGrid\nclick Scene\nclick Court1\nwait 4\nshow Ball\nclick Pause\nclick Menu\nwait 0.1\nclick Ball\nwait 0.1\nshow Ball2\n", Run.Today("Gold=400"));
+        var run = new Run(ToSelect + "click Ball\nshow Scene\nclick Ball2\nwait 0.1\nshow UnlockTip\nclick Ball2\nshow BallGrid\nclick Scene\nclick Court1\nwait 4\nshow Ball\nclick Pause\nclick Menu\nwait 0.1\n" + ToSelect + "click Ball\nwait 0.1\nshow Ball2\n", Run.Today("Gold=400"));
         Assert.Contains("Scene sprite=courts-off", run.Lines);
         Assert.Equal(100, run.Pref("Gold"));
         Assert.Equal(1, run.Pref("BallKind2"));
