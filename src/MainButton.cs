@@ -48,7 +48,7 @@ public class MainButton : MonoBehaviour {
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             SystemPorting.openExitDialog();
             
