@@ -201,8 +201,12 @@ public class PassButton : MonoBehaviour {
 		else if (PublicData.PlayModel == 1) 
 		{
 		
-			nextGoalImage [0].gameObject.SetActive (false);
-			// In timed mode the second row shows accuracy as two digits; 100% would show as 00.
+			// In timed mode the second row shows accuracy, with the third digit only at 100%.
+			if (fg >= 100) {
+				nextGoalImage [0].sprite = nextGoalSprite [fg / 100];
+			} else {
+				nextGoalImage [0].gameObject.SetActive (false);
+			}
 			nextGoalImage [1].sprite = nextGoalSprite [fg % 100 / 10];
 			nextGoalImage [2].sprite = nextGoalSprite [fg % 10];
 		}
