@@ -64,7 +64,9 @@ public class SystemPorting
 
     private static void sendMesseageToAndroid(int msg)
     {
-        AndroidJavaClass jc = new AndroidJavaClass(androidPkg);
-        jc.CallStatic("saveParam", msg);
+        using (AndroidJavaClass jc = new AndroidJavaClass(androidPkg))
+        {
+            jc.CallStatic("saveParam", msg);
+        }
     }
 }

@@ -324,9 +324,11 @@ namespace UnityEngine
     /// <summary>Stand-in for the Android side (the game's Java activity: ads, share, rating, exit
     /// dialog, stage events). It prints each call and answers nothing; a reward comes back only as
     /// the host's send command.</summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         public AndroidJavaClass(string className) { }
+
+        public void Dispose() { }
 
         public void CallStatic(string methodName, params object[] args)
         {
