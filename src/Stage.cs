@@ -18,14 +18,14 @@ public class Stage : MonoBehaviour
     void Start()
     {
         // stage is read only here, so ValueManager must assign it before this Start runs.
-        ShowRultiplierValue();
+        ShowStageValue();
     }
 
     /// <summary>
     /// stage 12 gives sprites 1 and 2, so stage must be 0..99. A SceneModel outside 1..6 leaves the
     /// sprites unchanged.
     /// </summary>
-    private void ShowRultiplierValue()
+    private void ShowStageValue()
     {
         switch (PublicData.SceneModel)
         {
