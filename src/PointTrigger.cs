@@ -86,11 +86,11 @@ public class PointTrigger : MonoBehaviour
                 Point(Congratulate.index + 1);
             }
             // The multiplier updates 0.1 s after the hit so Point handlers read the index first.
-            Invoke("DontUse",0.1f);
+            Invoke("SetRultiplier",0.1f);
 		}
 	}
 
-	void DontUse()
+	void SetRultiplier()
 	{
 		if (Congratulate.index < 2)
 		{
