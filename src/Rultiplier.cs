@@ -17,19 +17,19 @@ public class Rultiplier : MonoBehaviour {
 	public Sprite[] spriteScene6;
 
 
-	private int temp;
+	private int shownRultiplier;
 
 	void Start () {
-		temp = rultiplier;
+		shownRultiplier = rultiplier;
 		ShowRultiplierValue ();
 	}
 
 	void Update()
 	{
 		// Redraws only when the static value changes, avoiding per-frame sprite writes.
-		if (temp != rultiplier) {
+		if (shownRultiplier != rultiplier) {
 			ShowRultiplierValue ();
-			temp = rultiplier;
+			shownRultiplier = rultiplier;
 		}
 
 	} 
