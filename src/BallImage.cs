@@ -75,9 +75,9 @@ public class BallImage : MonoBehaviour
             // Clears every ball's selection before marking this one.
             foreach (GameObject item in ballImage)
             {
-                BallImage scripeItem = item.GetComponent<BallImage>();
-                scripeItem.select.GetComponent<Image>().sprite = sprite1;
-                scripeItem.mark.SetActive(false);
+                BallImage itemBallImage = item.GetComponent<BallImage>();
+                itemBallImage.select.GetComponent<Image>().sprite = sprite1;
+                itemBallImage.mark.SetActive(false);
             }
             PublicData.BallModel = ballKind;
             select.GetComponent<Image>().sprite = sprite2;
@@ -108,22 +108,22 @@ public class BallImage : MonoBehaviour
         {
             for (int i = 0; i < 4; i++)
             {
-                GameObject temp = Instantiate(priceNum);
-                temp.transform.SetParent(price.transform);
-                temp.transform.localScale = Vector3.one * 0.9f;
-                temp.transform.localPosition = new Vector3(-12 + 19 * i, 3, 0);
-                temp.GetComponent<Image>().sprite = sprite[priceValue % ((int)Mathf.Pow(10, 4 - i)) / ((int)Mathf.Pow(10, 3 - i))];
+                GameObject digit = Instantiate(priceNum);
+                digit.transform.SetParent(price.transform);
+                digit.transform.localScale = Vector3.one * 0.9f;
+                digit.transform.localPosition = new Vector3(-12 + 19 * i, 3, 0);
+                digit.GetComponent<Image>().sprite = sprite[priceValue % ((int)Mathf.Pow(10, 4 - i)) / ((int)Mathf.Pow(10, 3 - i))];
             }
         }
         else if (priceValue >= 100 && priceValue < 1000)
         {
             for (int i = 0; i < 3; i++)
             {
-                GameObject temp = Instantiate(priceNum);
-                temp.transform.SetParent(price.transform);
-                temp.transform.localScale = Vector3.one * 0.9f;
-                temp.transform.localPosition = new Vector3(-10 + 19 * i, 5, 0);
-                temp.GetComponent<Image>().sprite = sprite[priceValue % ((int)Mathf.Pow(10, 3 - i)) / ((int)Mathf.Pow(10, 2 - i))];
+                GameObject digit = Instantiate(priceNum);
+                digit.transform.SetParent(price.transform);
+                digit.transform.localScale = Vector3.one * 0.9f;
+                digit.transform.localPosition = new Vector3(-10 + 19 * i, 5, 0);
+                digit.GetComponent<Image>().sprite = sprite[priceValue % ((int)Mathf.Pow(10, 3 - i)) / ((int)Mathf.Pow(10, 2 - i))];
             }
         }
     }
