@@ -11,12 +11,12 @@ public class BGM : MonoBehaviour
         // duplicate.
         if (GameObject.FindGameObjectWithTag("BGM") == null)
         {
-            GameObject bb = Instantiate(bGM);
+            Instantiate(bGM);
         }
 
         if (GameObject.FindGameObjectWithTag("SoundManager") == null)
         {
-            GameObject ss = Instantiate(soundM);
+            Instantiate(soundM);
         }
     }
 
