@@ -230,19 +230,17 @@ public class PassButton : MonoBehaviour {
 
     void ShowGold()
     {
-        int gold = goldAdded;
-
-        if (gold >= 100)
+        if (goldAdded >= 100)
         {
-            goldImage[0].sprite = goldSprite[gold / 100];
+            goldImage[0].sprite = goldSprite[goldAdded / 100];
         }
         else
         {
             goldImage[0].gameObject.SetActive(false);
         }
 
-        goldImage[1].sprite = goldSprite[gold % 100 / 10];
-        goldImage[2].sprite = goldSprite[gold % 10];
+        goldImage[1].sprite = goldSprite[goldAdded % 100 / 10];
+        goldImage[2].sprite = goldSprite[goldAdded % 10];
 
     }
 
