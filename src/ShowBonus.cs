@@ -65,7 +65,7 @@ public class ShowBonus : MonoBehaviour
         SoundManager.go.PlaySound(0);
         showGold.ShowGoldValue();
         setPos.SetPos();
-        ADBg.transform.transform.DOScale(Vector3.zero, 0.2f).OnComplete(() =>
+        ADBg.transform.DOScale(Vector3.zero, 0.2f).OnComplete(() =>
         {
             ADPanel.SetActive(false);
         });
